@@ -89,7 +89,8 @@ public class GameTests
         Assert.Equal(1, manager.CalculateSum(cells, 0, 0));
 
         cells[0, 0].SetState("other");
+        cells[1, 0].SetState("other");
         Assert.False(cells[0, 0].isDead);
-        Assert.Equal(Color.black, cells[0, 0].GetComponent<SpriteRenderer>().color);
+        Assert.True(cells[1, 0].isDead);
     }
 }
