@@ -26,12 +26,13 @@ public class GameTests
         GameManager manager = Example.Build(20);
         for (int i = 0; i < 400; i++)
         {
-            Assert.True(CellAt(manager, 0, i).isDead);
-            Assert.Equal(Color.white, CellAt(manager, 0, i).GetComponent<SpriteRenderer>().color);
+            Cell cell = CellAt(manager, i / 20, i % 20);
+            Assert.True(cell.isDead);
+            Assert.Equal(Color.white, cell.GetComponent<SpriteRenderer>().color);
         }
-        Transform cell = CellAt(manager, 1, 2).transform;
-        Assert.Equal(new Vector2(-4.5f, 4), cell.position);
-        Assert.Equal(new Vector2(0.5f, 0.5f), cell.localScale);
+        Transform oneTwo = CellAt(manager, 1, 2).transform;
+        Assert.Equal(new Vector2(-4.5f, 4), oneTwo.position);
+        Assert.Equal(new Vector2(0.5f, 0.5f), oneTwo.localScale);
     }
 
     [Fact]
@@ -84,7 +85,7 @@ public class GameTests
         Cell[,] cells = new Cell[3, 3];
         for (int i = 0; i < 9; i++)
         {
-            cells[i / 3, i % 3] = CellAt(manager, 0, i);
+            cells[i / 3, i % 3] = CellAt(manager, i / 3, i % 3);
         }
         Assert.Equal(1, manager.CalculateSum(cells, 0, 0));
 
