@@ -120,7 +120,7 @@ public class GameManager : MonoBehaviour
     /// Counts live cells in the 3x3 block around (x, y); positions off the grid count as dead, so
     /// edges do not wrap.
     /// </summary>
-    public int CalculateSum(Cell[,] temp, int x, int y)
+    public int CalculateSum(Cell[,] grid, int x, int y)
     {
         int sum = 0;
 
@@ -128,7 +128,7 @@ public class GameManager : MonoBehaviour
         {
             for (int j = y - 1; j <= y + 1; j++)
             {
-                if (i >= 0 && i <= Resolution-1 && j >= 0 && j <= Resolution-1 && !temp[i, j].isDead)
+                if (i >= 0 && i <= Resolution-1 && j >= 0 && j <= Resolution-1 && !grid[i, j].isDead)
                 {
                     sum++;
                 }
@@ -136,7 +136,7 @@ public class GameManager : MonoBehaviour
         }
 
         // minus the cell
-        if (!temp[x, y].isDead)
+        if (!grid[x, y].isDead)
         {
             sum--;
         }
