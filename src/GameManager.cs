@@ -81,10 +81,10 @@ public class GameManager : MonoBehaviour
         {
             for (int y = 0; y < Resolution; y++)
             {
-                int k = CalculateSum(cells, x, y);
+                int sum = CalculateSum(cells, x, y);
                 if (!cells[x, y].isDead) // cell is alive
                 {
-                    if (k == 3 || k == 2) //3 or 2 neighbour
+                    if (sum == 3 || sum == 2) //3 or 2 neighbour
                     {
                         cellsTemp[x, y] = "alive";
                     }
@@ -95,7 +95,7 @@ public class GameManager : MonoBehaviour
                 }
                 else // cell is dead
                 {
-                    if (k == 3) // 3 neighbour
+                    if (sum == 3) // 3 neighbour
                     {
                         cellsTemp[x, y] = "alive";
                     }
